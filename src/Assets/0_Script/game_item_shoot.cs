@@ -1,0 +1,119 @@
+using Boo.Lang.Runtime;
+using System;
+using UnityEngine;
+
+[Serializable]
+public class game_item_shoot : MonoBehaviour
+{
+	public float speed_x;
+
+	public float speed_y;
+
+	public int screen_resolution_x;
+
+	public int screen_resolution_y;
+
+	public int kill_timer;
+
+	public GameObject spark;
+
+	public game_item_shoot()
+	{
+		speed_x = 1.0f;
+		speed_y = 1.0f;
+		screen_resolution_x = Screen.width;
+		screen_resolution_y = Screen.height;
+	}
+
+	public void Start()
+	{
+		if (game_class.shoot_hyper)
+		{
+			((SpriteRenderer)this.gameObject.GetComponent(typeof(SpriteRenderer))).sprite = Sprite.Create((Texture2D)Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition("bullet_", game_class.fighter_type), "_2")), new Rect(0, 0, 150, 300), new Vector2(0.5f, 0.5f));
+			game_class.shoot_hyper = false;
+		}
+		else
+		{
+			((SpriteRenderer)this.gameObject.GetComponent(typeof(SpriteRenderer))).sprite = Sprite.Create((Texture2D)Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition("bullet_", game_class.fighter_type), "_1")), new Rect(0, 0, 150, 300), new Vector2(0.5f, 0.5f));
+		}
+		screen_resolution_x = Screen.width;
+		screen_resolution_y = Screen.height;
+		float num = 0;
+		if (game_class.fighter_y >= 0 && game_class.fighter_x >= 0)
+		{
+			num = 57.29578f * Mathf.Atan((float)game_class.fighter_y / (float)screen_resolution_y / ((float)game_class.fighter_x / (float)screen_resolution_x));
+			if (game_class.fighter_y == 0 && game_class.fighter_x == 0)
+			{
+				num = 90;
+			}
+		}
+		else if (game_class.fighter_y < 0 && game_class.fighter_x >= 0)
+		{
+			num = 57.29578f * Mathf.Atan((float)game_class.fighter_y / (float)screen_resolution_y / ((float)game_class.fighter_x / (float)screen_resolution_x));
+		}
+		else if (game_class.fighter_y <= 0 && game_class.fighter_x < 0)
+		{
+			num = 180 + 57.29578f * Mathf.Atan((float)game_class.fighter_y / (float)screen_resolution_y / ((float)game_class.fighter_x / (float)screen_resolution_x));
+		}
+		else if (game_class.fighter_y > 0 && game_class.fighter_x < 0)
+		{
+			num = 180 + 57.29578f * Mathf.Atan((float)game_class.fighter_y / (float)screen_resolution_y / ((float)game_class.fighter_x / (float)screen_resolution_x));
+		}
+		Debug.Log(RuntimeServices.op_Addition(num, " testing"));
+		float num2 = (float)(num - 90.0);
+		Quaternion rotation = ((Transform)this.gameObject.GetComponent(typeof(Transform))).transform.rotation;
+		Vector3 vector = rotation.eulerAngles;
+		float num3;
+		vector.z = num3 = num2;
+		Vector3 eulerAngles;
+		rotation.eulerAngles = eulerAngles = vector;
+		((Transform)this.gameObject.GetComponent(typeof(Transform))).transform.rotation = rotation;
+		((Rigidbody2D)this.gameObject.GetComponent(typeof(Rigidbody2D))).velocity = new Vector2(game_class.missile_speed * Mathf.Cos((float)((float)3.1415926535897931 * 2.0 / 360.0) * num), game_class.missile_speed * Mathf.Sin((float)(2.0 * 3.1415926535897931 / 360.0) * num));
+	}
+
+	public void OnCollisionEnter2D(Collision2D coll)
+	{
+		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(((UnityEngine.Object)coll.gameObject).name, " "), ((UnityEngine.Object)this.gameObject).name));
+		if (((UnityEngine.Object)coll.gameObject).name == "monster(Clone)" || ((UnityEngine.Object)coll.gameObject).name == "monster_shoot(Clone)")
+		{
+			if (((UnityEngine.Object)coll.gameObject).name == "monster(Clone)")
+			{
+				UnityEngine.Object.Instantiate((UnityEngine.Object)spark, new Vector3(((Transform)this.gameObject.GetComponent(typeof(Transform))).transform.position.x, ((Transform)this.gameObject.GetComponent(typeof(Transform))).transform.position.y, (float)0), Quaternion.identity);
+				game_class.monster_hp -= game_class.shoot_hp;
+				if (((UnityEngine.Object)this.gameObject).name == "shoot 2(Clone)")
+				{
+					game_class.monster_hp -= 50;
+				}
+				if (game_class.monster_hp < 0)
+				{
+					game_class.monster_hp = 0;
+				}
+			}
+			UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+		}
+		if (((UnityEngine.Object)coll.gameObject).name == "monster 2(Clone)")
+		{
+			UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+		}
+		if (((UnityEngine.Object)this.gameObject).name == "shoot 1(Clone)")
+		{
+			UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+		}
+	}
+
+	public void FixedUpdate()
+	{
+		if (kill_timer < 200)
+		{
+			kill_timer++;
+		}
+		else
+		{
+			UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+		}
+	}
+
+	public void Main()
+	{
+	}
+}

@@ -1,0 +1,34 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class game_spark : MonoBehaviour
+{
+	public int spark_timer;
+
+	public game_spark()
+	{
+		spark_timer = 10;
+	}
+
+	public void Start()
+	{
+	}
+
+	public void FixedUpdate()
+	{
+		if (spark_timer > 0)
+		{
+			((SpriteRenderer)this.gameObject.GetComponent(typeof(SpriteRenderer))).color = new Color((float)255, (float)255, (float)255, (float)(255 - spark_timer * 20));
+			spark_timer--;
+		}
+		else
+		{
+			UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+		}
+	}
+
+	public void Main()
+	{
+	}
+}
