@@ -143,9 +143,9 @@ public class game_fighter : MonoBehaviour {
 				for(i=0; i<=2; i++)
 				{
 					int j = Random.Range(0,42);
-					if(!game_class.barrier_avail[i])
+					if(!game_class.barrier_avail[j])
 					{
-						game_class.barrier_avail[i] = true;
+						game_class.barrier_avail[j] = true;
 						Instantiate (barrier, new Vector3 (game_class.barrier_x_01[j], game_class.barrier_y_01[j], 0), Quaternion.identity);
 					}
 				}
