@@ -164,6 +164,18 @@ public class game_tests
 	}
 
 	[Fact]
+	public void hyper_button_fires_the_hyper_shot_with_a_vehicle ()
+	{
+		battle ();
+		run ("down button_hyper", "frames 1");
+		Assert.Equal ("bullet_1_2", sprite ("shoot 1(Clone)"));
+		Assert.False (game_class.shoot_hyper);
+		game_class.fighter_type = 0;
+		run ("down button_hyper");
+		Assert.Single (all ("shoot 1(Clone)"));
+	}
+
+	[Fact]
 	public void shot_flies_the_steering_way_hurts_the_monster_and_expires ()
 	{
 		battle ();
