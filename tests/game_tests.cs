@@ -43,7 +43,7 @@ public class game_tests
 	static (double, double) velocity (GameObject o)
 	{
 		Vector2 v = o.GetComponent<Rigidbody2D> ().velocity;
-		return (Math.Round (v.x, 3) + 0, Math.Round (v.y, 3) + 0);
+		return (Math.Round (v.x, 3), Math.Round (v.y, 3));
 	}
 
 	// The menu's first fighter, and the battle's first two frames.
