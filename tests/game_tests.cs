@@ -325,6 +325,10 @@ public class game_tests
 		game_class.monster_hp = 0;
 		run ("frames 2");
 		Assert.Equal (("char_0", "char_1"), (sprite ("char_ten"), sprite ("char_digit")));
+		// An unchanged count makes no new sprite.
+		Sprite shown = GameObject.Find ("char_digit").GetComponent<SpriteRenderer> ().sprite;
+		run ("frames 1");
+		Assert.Same (shown, GameObject.Find ("char_digit").GetComponent<SpriteRenderer> ().sprite);
 		game_class.total_monster = 12;
 		game_host.load (2);
 		run ("frames 1");

@@ -20,6 +20,7 @@ public class game_fighter : MonoBehaviour {
 	public int vehicle_gen_timer;
 
 	public int distance_timer = 500;
+	public int shown_monster = -1;
 
 	// Use this for initialization
 	void Start () {
@@ -76,6 +77,8 @@ public class game_fighter : MonoBehaviour {
 	}
 
 	void check_t_monster(){
+		if (shown_monster == game_class.total_monster) return;
+		shown_monster = game_class.total_monster;
 		GameObject.Find ("char_ten").GetComponent<SpriteRenderer> ().sprite =
 			Sprite.Create ((Texture2D)Resources.Load ("char_" + Mathf.Floor (game_class.total_monster / 10)),
 		              new Rect (0, 0, 70, 97), new Vector2 (0.5f, 0.5f));
