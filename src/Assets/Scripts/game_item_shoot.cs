@@ -41,7 +41,7 @@ public class game_item_shoot : MonoBehaviour
 		float num = 0;
 		if (game_class.fighter_y >= 0 && game_class.fighter_x >= 0)
 		{
-			num = 57.29578f * Mathf.Atan((float)game_class.fighter_y / (float)screen_resolution_y / ((float)game_class.fighter_x / (float)screen_resolution_x));
+			num = 57.29578f * Mathf.Atan(game_class.fighter_y / screen_resolution_y / (game_class.fighter_x / screen_resolution_x));
 			if (game_class.fighter_y == 0 && game_class.fighter_x == 0)
 			{
 				num = 90;
@@ -49,18 +49,18 @@ public class game_item_shoot : MonoBehaviour
 		}
 		else if (game_class.fighter_y < 0 && game_class.fighter_x >= 0)
 		{
-			num = 57.29578f * Mathf.Atan((float)game_class.fighter_y / (float)screen_resolution_y / ((float)game_class.fighter_x / (float)screen_resolution_x));
+			num = 57.29578f * Mathf.Atan(game_class.fighter_y / screen_resolution_y / (game_class.fighter_x / screen_resolution_x));
 		}
 		else if (game_class.fighter_y <= 0 && game_class.fighter_x < 0)
 		{
-			num = 180 + 57.29578f * Mathf.Atan((float)game_class.fighter_y / (float)screen_resolution_y / ((float)game_class.fighter_x / (float)screen_resolution_x));
+			num = 180 + 57.29578f * Mathf.Atan(game_class.fighter_y / screen_resolution_y / (game_class.fighter_x / screen_resolution_x));
 		}
 		else if (game_class.fighter_y > 0 && game_class.fighter_x < 0)
 		{
-			num = 180 + 57.29578f * Mathf.Atan((float)game_class.fighter_y / (float)screen_resolution_y / ((float)game_class.fighter_x / (float)screen_resolution_x));
+			num = 180 + 57.29578f * Mathf.Atan(game_class.fighter_y / screen_resolution_y / (game_class.fighter_x / screen_resolution_x));
 		}
 		Debug.Log(RuntimeServices.op_Addition(num, " testing"));
-		float num2 = (float)(num - 90.0);
+		float num2 = num - 90;
 		Quaternion rotation = ((Transform)this.gameObject.GetComponent(typeof(Transform))).transform.rotation;
 		Vector3 vector = rotation.eulerAngles;
 		float num3;
@@ -73,14 +73,14 @@ public class game_item_shoot : MonoBehaviour
 
 	public void OnCollisionEnter2D(Collision2D coll)
 	{
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(((UnityEngine.Object)coll.gameObject).name, " "), ((UnityEngine.Object)this.gameObject).name));
-		if (((UnityEngine.Object)coll.gameObject).name == "monster(Clone)" || ((UnityEngine.Object)coll.gameObject).name == "monster_shoot(Clone)")
+		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(coll.gameObject.name, " "), this.gameObject.name));
+		if (coll.gameObject.name == "monster(Clone)" || coll.gameObject.name == "monster_shoot(Clone)")
 		{
-			if (((UnityEngine.Object)coll.gameObject).name == "monster(Clone)")
+			if (coll.gameObject.name == "monster(Clone)")
 			{
-				UnityEngine.Object.Instantiate((UnityEngine.Object)spark, new Vector3(((Transform)this.gameObject.GetComponent(typeof(Transform))).transform.position.x, ((Transform)this.gameObject.GetComponent(typeof(Transform))).transform.position.y, (float)0), Quaternion.identity);
+				UnityEngine.Object.Instantiate(spark, new Vector3(((Transform)this.gameObject.GetComponent(typeof(Transform))).transform.position.x, ((Transform)this.gameObject.GetComponent(typeof(Transform))).transform.position.y, 0), Quaternion.identity);
 				game_class.monster_hp -= game_class.shoot_hp;
-				if (((UnityEngine.Object)this.gameObject).name == "shoot 2(Clone)")
+				if (this.gameObject.name == "shoot 2(Clone)")
 				{
 					game_class.monster_hp -= 50;
 				}
@@ -89,15 +89,15 @@ public class game_item_shoot : MonoBehaviour
 					game_class.monster_hp = 0;
 				}
 			}
-			UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+			UnityEngine.Object.Destroy(this.gameObject);
 		}
-		if (((UnityEngine.Object)coll.gameObject).name == "monster 2(Clone)")
+		if (coll.gameObject.name == "monster 2(Clone)")
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+			UnityEngine.Object.Destroy(this.gameObject);
 		}
-		if (((UnityEngine.Object)this.gameObject).name == "shoot 1(Clone)")
+		if (this.gameObject.name == "shoot 1(Clone)")
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+			UnityEngine.Object.Destroy(this.gameObject);
 		}
 	}
 
@@ -109,7 +109,7 @@ public class game_item_shoot : MonoBehaviour
 		}
 		else
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+			UnityEngine.Object.Destroy(this.gameObject);
 		}
 	}
 

@@ -61,22 +61,22 @@ public class game_monster : MonoBehaviour
 			{
 				if (fighter_pos_y >= monster_pos_y)
 				{
-					monster_angle = (float)(90.0 + num);
+					monster_angle = 90 + num;
 				}
 				else
 				{
-					monster_angle = (float)(90.0 + num);
+					monster_angle = 90 + num;
 				}
 			}
 			if (fighter_pos_x <= monster_pos_x)
 			{
 				if (fighter_pos_y >= monster_pos_y)
 				{
-					monster_angle = (float)(-90.0 + num);
+					monster_angle = -90 + num;
 				}
 				else
 				{
-					monster_angle = (float)(-90.0 + num);
+					monster_angle = -90 + num;
 				}
 			}
 			if (fighter_pos_x == 0 && fighter_pos_y == 0)
@@ -114,7 +114,7 @@ public class game_monster : MonoBehaviour
 		if (shoot_timer >= 500)
 		{
 			shoot_timer = UnityEngine.Random.Range(game_class.monster_max_shoot_timer - 30, game_class.monster_max_shoot_timer) * 3;
-			UnityEngine.Object.Instantiate((UnityEngine.Object)item1, new Vector3(((Transform)this.gameObject.GetComponent(typeof(Transform))).transform.position.x, ((Transform)this.gameObject.GetComponent(typeof(Transform))).transform.position.y, (float)0), Quaternion.identity);
+			UnityEngine.Object.Instantiate(item1, new Vector3(((Transform)this.gameObject.GetComponent(typeof(Transform))).transform.position.x, ((Transform)this.gameObject.GetComponent(typeof(Transform))).transform.position.y, 0), Quaternion.identity);
 		}
 		else
 		{
@@ -122,7 +122,7 @@ public class game_monster : MonoBehaviour
 		}
 		if (game_class.monster_hp == 0)
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+			UnityEngine.Object.Destroy(this.gameObject);
 			game_class.monster_timer = 30;
 			game_class.gen_monster_no++;
 			game_class.total_monster++;
@@ -131,11 +131,11 @@ public class game_monster : MonoBehaviour
 
 	public void OnCollisionEnter2D(Collision2D coll)
 	{
-		if (((UnityEngine.Object)coll.gameObject).name == "trap_point(Clone)")
+		if (coll.gameObject.name == "trap_point(Clone)")
 		{
 			Application.LoadLevel(0);
 		}
-		if (((UnityEngine.Object)coll.gameObject).name == "shoot(Clone)" && ((UnityEngine.Object)this.gameObject).name == "monster 2(Clone)")
+		if (coll.gameObject.name == "shoot(Clone)" && this.gameObject.name == "monster 2(Clone)")
 		{
 			if (game_class.monster_max_shoot_timer > 7)
 			{
@@ -143,9 +143,9 @@ public class game_monster : MonoBehaviour
 			}
 			game_class.monster_timer = 30;
 			game_class.gen_monster_no++;
-			UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+			UnityEngine.Object.Destroy(this.gameObject);
 		}
-		if (((UnityEngine.Object)coll.gameObject).name == "shoot 2(Clone)" && ((UnityEngine.Object)this.gameObject).name == "monster 2(Clone)")
+		if (coll.gameObject.name == "shoot 2(Clone)" && this.gameObject.name == "monster 2(Clone)")
 		{
 			if (game_class.monster_max_shoot_timer > 7)
 			{
@@ -153,7 +153,7 @@ public class game_monster : MonoBehaviour
 			}
 			game_class.monster_timer = 30;
 			game_class.gen_monster_no++;
-			UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+			UnityEngine.Object.Destroy(this.gameObject);
 		}
 	}
 

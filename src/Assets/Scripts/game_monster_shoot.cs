@@ -57,32 +57,32 @@ public class game_monster_shoot : MonoBehaviour
 
 	public void OnCollisionEnter2D(Collision2D coll)
 	{
-		if (((UnityEngine.Object)coll.gameObject).name == "fighter" || ((UnityEngine.Object)coll.gameObject).name == "fighter_l" || ((UnityEngine.Object)coll.gameObject).name == "barrier(Clone)" || ((UnityEngine.Object)coll.gameObject).name == "barrier 2(Clone)" || ((UnityEngine.Object)coll.gameObject).name == "shoot(Clone)" || ((UnityEngine.Object)coll.gameObject).name == "shoot 2(Clone)")
+		if (coll.gameObject.name == "fighter" || coll.gameObject.name == "fighter_l" || coll.gameObject.name == "barrier(Clone)" || coll.gameObject.name == "barrier 2(Clone)" || coll.gameObject.name == "shoot(Clone)" || coll.gameObject.name == "shoot 2(Clone)")
 		{
-			if (((UnityEngine.Object)coll.gameObject).name == "fighter" && !game_class.fighter_land)
+			if (coll.gameObject.name == "fighter" && !game_class.fighter_land)
 			{
-				game_class.user_hp = (int)(game_class.user_hp - Mathf.Ceil((float)(30 + game_class.total_monster)));
+				game_class.user_hp = (int)(game_class.user_hp - Mathf.Ceil(30 + game_class.total_monster));
 				if (game_class.user_hp < 0)
 				{
 					game_class.user_hp = 0;
 					Application.LoadLevel(2);
 				}
 			}
-			if (((UnityEngine.Object)coll.gameObject).name == "fighter_l" && game_class.fighter_land)
+			if (coll.gameObject.name == "fighter_l" && game_class.fighter_land)
 			{
-				game_class.user_hp = (int)(game_class.user_hp - Mathf.Ceil((float)(30 + game_class.total_monster)));
+				game_class.user_hp = (int)(game_class.user_hp - Mathf.Ceil(30 + game_class.total_monster));
 				if (game_class.user_hp < 0)
 				{
 					game_class.user_hp = 0;
 					Application.LoadLevel(2);
 				}
 			}
-			if (((UnityEngine.Object)coll.gameObject).name == "shoot(Clone)" && monster_shoot_hp > 0)
+			if (coll.gameObject.name == "shoot(Clone)" && monster_shoot_hp > 0)
 			{
 				monster_shoot_hp -= 10;
 				return;
 			}
-			UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+			UnityEngine.Object.Destroy(this.gameObject);
 		}
 	}
 
@@ -100,22 +100,22 @@ public class game_monster_shoot : MonoBehaviour
 			{
 				if (fighter_pos_y >= monster_pos_y)
 				{
-					monster_angle = (float)(90.0 + num);
+					monster_angle = 90 + num;
 				}
 				else
 				{
-					monster_angle = (float)(90.0 + num);
+					monster_angle = 90 + num;
 				}
 			}
 			if (fighter_pos_x <= monster_pos_x)
 			{
 				if (fighter_pos_y >= monster_pos_y)
 				{
-					monster_angle = (float)(-90.0 + num);
+					monster_angle = -90 + num;
 				}
 				else
 				{
-					monster_angle = (float)(-90.0 + num);
+					monster_angle = -90 + num;
 				}
 			}
 			if (fighter_pos_x == 0 && fighter_pos_y == 0)
@@ -133,7 +133,7 @@ public class game_monster_shoot : MonoBehaviour
 		}
 		else
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+			UnityEngine.Object.Destroy(this.gameObject);
 		}
 	}
 

@@ -19,12 +19,12 @@ public class game_spark : MonoBehaviour
 	{
 		if (spark_timer > 0)
 		{
-			((SpriteRenderer)this.gameObject.GetComponent(typeof(SpriteRenderer))).color = new Color((float)255, (float)255, (float)255, (float)(255 - spark_timer * 20));
+			((SpriteRenderer)this.gameObject.GetComponent(typeof(SpriteRenderer))).color = new Color(255, 255, 255, 255 - spark_timer * 20);
 			spark_timer--;
 		}
 		else
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+			UnityEngine.Object.Destroy(this.gameObject);
 		}
 	}
 

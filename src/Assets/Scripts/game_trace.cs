@@ -19,7 +19,7 @@ public class game_trace : MonoBehaviour
 	{
 		if (destroy_timer <= 0)
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+			UnityEngine.Object.Destroy(this.gameObject);
 		}
 		else
 		{

@@ -19,7 +19,7 @@ public class menu_button_fighter : MonoBehaviour
 
 	public void OnMouseDown()
 	{
-		if (((UnityEngine.Object)this.gameObject).name == "menu_choice_fighter1")
+		if (this.gameObject.name == "menu_choice_fighter1")
 		{
 			game_class.fighter_type = 1;
 			game_class.game_mode = 1;
@@ -29,7 +29,7 @@ public class menu_button_fighter : MonoBehaviour
 			game_class.shoot_hp = 10;
 			Application.LoadLevel(1);
 		}
-		if (((UnityEngine.Object)this.gameObject).name == "menu_choice_fighter2")
+		if (this.gameObject.name == "menu_choice_fighter2")
 		{
 			game_class.fighter_type = 2;
 			game_class.game_mode = 1;
@@ -39,7 +39,7 @@ public class menu_button_fighter : MonoBehaviour
 			game_class.shoot_hp = 15;
 			Application.LoadLevel(1);
 		}
-		if (((UnityEngine.Object)this.gameObject).name == "menu_choice_fighter3")
+		if (this.gameObject.name == "menu_choice_fighter3")
 		{
 			game_class.fighter_type = 3;
 			game_class.game_mode = 1;
@@ -49,11 +49,11 @@ public class menu_button_fighter : MonoBehaviour
 			game_class.shoot_hp = 20;
 			Application.LoadLevel(1);
 		}
-		if (((UnityEngine.Object)this.gameObject).name == "obrefen")
+		if (this.gameObject.name == "obrefen")
 		{
 			Application.OpenURL("http://studio.example/");
 		}
-		if (((UnityEngine.Object)this.gameObject).name == "button_tutorial")
+		if (this.gameObject.name == "button_tutorial")
 		{
 			Application.LoadLevel(3);
 		}
