@@ -258,6 +258,8 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float PI = (float)Math.PI;
+		public const float Deg2Rad = PI * 2 / 360;
+		public const float Rad2Deg = 1 / Deg2Rad;
 
 		public static float Abs (float f) { return Math.Abs (f); }
 		public static float Atan (float f) { return (float)Math.Atan (f); }

@@ -41,7 +41,7 @@ public class game_item_shoot : MonoBehaviour
 		float num = 0;
 		if (game_class.fighter_y >= 0 && game_class.fighter_x >= 0)
 		{
-			num = 57.29578f * Mathf.Atan(game_class.fighter_y / screen_resolution_y / (game_class.fighter_x / screen_resolution_x));
+			num = Mathf.Rad2Deg * Mathf.Atan(game_class.fighter_y / screen_resolution_y / (game_class.fighter_x / screen_resolution_x));
 			if (game_class.fighter_y == 0 && game_class.fighter_x == 0)
 			{
 				num = 90;
@@ -49,15 +49,15 @@ public class game_item_shoot : MonoBehaviour
 		}
 		else if (game_class.fighter_y < 0 && game_class.fighter_x >= 0)
 		{
-			num = 57.29578f * Mathf.Atan(game_class.fighter_y / screen_resolution_y / (game_class.fighter_x / screen_resolution_x));
+			num = Mathf.Rad2Deg * Mathf.Atan(game_class.fighter_y / screen_resolution_y / (game_class.fighter_x / screen_resolution_x));
 		}
 		else if (game_class.fighter_y <= 0 && game_class.fighter_x < 0)
 		{
-			num = 180 + 57.29578f * Mathf.Atan(game_class.fighter_y / screen_resolution_y / (game_class.fighter_x / screen_resolution_x));
+			num = 180 + Mathf.Rad2Deg * Mathf.Atan(game_class.fighter_y / screen_resolution_y / (game_class.fighter_x / screen_resolution_x));
 		}
 		else if (game_class.fighter_y > 0 && game_class.fighter_x < 0)
 		{
-			num = 180 + 57.29578f * Mathf.Atan(game_class.fighter_y / screen_resolution_y / (game_class.fighter_x / screen_resolution_x));
+			num = 180 + Mathf.Rad2Deg * Mathf.Atan(game_class.fighter_y / screen_resolution_y / (game_class.fighter_x / screen_resolution_x));
 		}
 		Debug.Log(RuntimeServices.op_Addition(num, " testing"));
 		float num2 = num - 90;
@@ -68,7 +68,7 @@ public class game_item_shoot : MonoBehaviour
 		Vector3 eulerAngles;
 		rotation.eulerAngles = eulerAngles = vector;
 		((Transform)this.gameObject.GetComponent(typeof(Transform))).transform.rotation = rotation;
-		((Rigidbody2D)this.gameObject.GetComponent(typeof(Rigidbody2D))).velocity = new Vector2(game_class.missile_speed * Mathf.Cos((float)((float)3.1415926535897931 * 2.0 / 360.0) * num), game_class.missile_speed * Mathf.Sin((float)(2.0 * 3.1415926535897931 / 360.0) * num));
+		((Rigidbody2D)this.gameObject.GetComponent(typeof(Rigidbody2D))).velocity = new Vector2(game_class.missile_speed * Mathf.Cos(Mathf.Deg2Rad * num), game_class.missile_speed * Mathf.Sin(Mathf.Deg2Rad * num));
 	}
 
 	public void OnCollisionEnter2D(Collision2D coll)

@@ -56,7 +56,7 @@ public class game_monster : MonoBehaviour
 		if (Mathf.Abs(fighter_pos_x - monster_pos_x) > 2 || Mathf.Abs(fighter_pos_y - monster_pos_y) > 2)
 		{
 			float num = 0;
-			num = 57.29578f * Mathf.Atan((fighter_pos_y - monster_pos_y) / (fighter_pos_x - monster_pos_x));
+			num = Mathf.Rad2Deg * Mathf.Atan((fighter_pos_y - monster_pos_y) / (fighter_pos_x - monster_pos_x));
 			if (fighter_pos_x > monster_pos_x)
 			{
 				if (fighter_pos_y >= monster_pos_y)
@@ -100,7 +100,7 @@ public class game_monster : MonoBehaviour
 			Vector3 eulerAngles2;
 			rotation2.eulerAngles = eulerAngles2 = vector2;
 			((Transform)GameObject.Find("radar_pad").GetComponent(typeof(Transform))).transform.rotation = rotation2;
-			num = (float)((float)(2.0 * 3.1415926535897931 / 360.0) * (monster_angle - 90.0));
+			num = (float)(Mathf.Deg2Rad * (monster_angle - 90.0));
 			((Rigidbody2D)this.gameObject.GetComponent(typeof(Rigidbody2D))).velocity = new Vector2(game_class.monster_speed * Mathf.Cos(num), game_class.monster_speed * Mathf.Sin(num));
 		}
 		else

@@ -51,7 +51,7 @@ public class game_monster_shoot : MonoBehaviour
 		Vector3 eulerAngles;
 		rotation.eulerAngles = eulerAngles = vector;
 		((Transform)this.gameObject.GetComponent(typeof(Transform))).transform.rotation = rotation;
-		num = (float)((float)(2.0 * 3.1415926535897931 / 360.0) * (monster_angle - 90.0));
+		num = (float)(Mathf.Deg2Rad * (monster_angle - 90.0));
 		((Rigidbody2D)this.gameObject.GetComponent(typeof(Rigidbody2D))).velocity = new Vector2(game_class.monster_shoot_speed * Mathf.Cos(num), game_class.monster_shoot_speed * Mathf.Sin(num));
 	}
 
@@ -95,7 +95,7 @@ public class game_monster_shoot : MonoBehaviour
 		if (Mathf.Abs(fighter_pos_x - monster_pos_x) > 2 || Mathf.Abs(fighter_pos_y - monster_pos_y) > 2)
 		{
 			float num = 0;
-			num = 57.29578f * Mathf.Atan((fighter_pos_y - monster_pos_y) / (fighter_pos_x - monster_pos_x));
+			num = Mathf.Rad2Deg * Mathf.Atan((fighter_pos_y - monster_pos_y) / (fighter_pos_x - monster_pos_x));
 			if (fighter_pos_x > monster_pos_x)
 			{
 				if (fighter_pos_y >= monster_pos_y)
