@@ -38,37 +38,34 @@ public class game_item_shoot : MonoBehaviour
 		}
 		screen_resolution_x = Screen.width;
 		screen_resolution_y = Screen.height;
-		float num = 0;
+		float angle = 0;
 		if (game_class.fighter_y >= 0 && game_class.fighter_x >= 0)
 		{
-			num = Mathf.Rad2Deg * Mathf.Atan(game_class.fighter_y / screen_resolution_y / (game_class.fighter_x / screen_resolution_x));
+			angle = Mathf.Rad2Deg * Mathf.Atan(game_class.fighter_y / screen_resolution_y / (game_class.fighter_x / screen_resolution_x));
 			if (game_class.fighter_y == 0 && game_class.fighter_x == 0)
 			{
-				num = 90;
+				angle = 90;
 			}
 		}
 		else if (game_class.fighter_y < 0 && game_class.fighter_x >= 0)
 		{
-			num = Mathf.Rad2Deg * Mathf.Atan(game_class.fighter_y / screen_resolution_y / (game_class.fighter_x / screen_resolution_x));
+			angle = Mathf.Rad2Deg * Mathf.Atan(game_class.fighter_y / screen_resolution_y / (game_class.fighter_x / screen_resolution_x));
 		}
 		else if (game_class.fighter_y <= 0 && game_class.fighter_x < 0)
 		{
-			num = 180 + Mathf.Rad2Deg * Mathf.Atan(game_class.fighter_y / screen_resolution_y / (game_class.fighter_x / screen_resolution_x));
+			angle = 180 + Mathf.Rad2Deg * Mathf.Atan(game_class.fighter_y / screen_resolution_y / (game_class.fighter_x / screen_resolution_x));
 		}
 		else if (game_class.fighter_y > 0 && game_class.fighter_x < 0)
 		{
-			num = 180 + Mathf.Rad2Deg * Mathf.Atan(game_class.fighter_y / screen_resolution_y / (game_class.fighter_x / screen_resolution_x));
+			angle = 180 + Mathf.Rad2Deg * Mathf.Atan(game_class.fighter_y / screen_resolution_y / (game_class.fighter_x / screen_resolution_x));
 		}
-		Debug.Log(RuntimeServices.op_Addition(num, " testing"));
-		float num2 = num - 90;
+		Debug.Log(RuntimeServices.op_Addition(angle, " testing"));
 		Quaternion rotation = ((Transform)this.gameObject.GetComponent(typeof(Transform))).transform.rotation;
 		Vector3 vector = rotation.eulerAngles;
-		float num3;
-		vector.z = num3 = num2;
-		Vector3 eulerAngles;
-		rotation.eulerAngles = eulerAngles = vector;
+		vector.z = angle - 90;
+		rotation.eulerAngles = vector;
 		((Transform)this.gameObject.GetComponent(typeof(Transform))).transform.rotation = rotation;
-		((Rigidbody2D)this.gameObject.GetComponent(typeof(Rigidbody2D))).velocity = new Vector2(game_class.missile_speed * Mathf.Cos(Mathf.Deg2Rad * num), game_class.missile_speed * Mathf.Sin(Mathf.Deg2Rad * num));
+		((Rigidbody2D)this.gameObject.GetComponent(typeof(Rigidbody2D))).velocity = new Vector2(game_class.missile_speed * Mathf.Cos(Mathf.Deg2Rad * angle), game_class.missile_speed * Mathf.Sin(Mathf.Deg2Rad * angle));
 	}
 
 	public void OnCollisionEnter2D(Collision2D coll)

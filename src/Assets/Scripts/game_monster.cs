@@ -55,28 +55,27 @@ public class game_monster : MonoBehaviour
 		}
 		if (Mathf.Abs(fighter_pos_x - monster_pos_x) > 2 || Mathf.Abs(fighter_pos_y - monster_pos_y) > 2)
 		{
-			float num = 0;
-			num = Mathf.Rad2Deg * Mathf.Atan((fighter_pos_y - monster_pos_y) / (fighter_pos_x - monster_pos_x));
+			float angle = Mathf.Rad2Deg * Mathf.Atan((fighter_pos_y - monster_pos_y) / (fighter_pos_x - monster_pos_x));
 			if (fighter_pos_x > monster_pos_x)
 			{
 				if (fighter_pos_y >= monster_pos_y)
 				{
-					monster_angle = 90 + num;
+					monster_angle = 90 + angle;
 				}
 				else
 				{
-					monster_angle = 90 + num;
+					monster_angle = 90 + angle;
 				}
 			}
 			if (fighter_pos_x <= monster_pos_x)
 			{
 				if (fighter_pos_y >= monster_pos_y)
 				{
-					monster_angle = -90 + num;
+					monster_angle = -90 + angle;
 				}
 				else
 				{
-					monster_angle = -90 + num;
+					monster_angle = -90 + angle;
 				}
 			}
 			if (fighter_pos_x == 0 && fighter_pos_y == 0)
@@ -84,24 +83,18 @@ public class game_monster : MonoBehaviour
 				monster_angle = 0;
 			}
 			game_class.monster_angle = monster_angle;
-			float num2 = monster_angle;
 			Quaternion rotation = ((Transform)this.gameObject.GetComponent(typeof(Transform))).transform.rotation;
 			Vector3 vector = rotation.eulerAngles;
-			float num3;
-			vector.z = num3 = num2;
-			Vector3 eulerAngles;
-			rotation.eulerAngles = eulerAngles = vector;
+			vector.z = monster_angle;
+			rotation.eulerAngles = vector;
 			((Transform)this.gameObject.GetComponent(typeof(Transform))).transform.rotation = rotation;
-			float num4 = monster_angle;
-			Quaternion rotation2 = ((Transform)GameObject.Find("radar_pad").GetComponent(typeof(Transform))).transform.rotation;
-			Vector3 vector2 = rotation2.eulerAngles;
-			float num5;
-			vector2.z = num5 = num4;
-			Vector3 eulerAngles2;
-			rotation2.eulerAngles = eulerAngles2 = vector2;
-			((Transform)GameObject.Find("radar_pad").GetComponent(typeof(Transform))).transform.rotation = rotation2;
-			num = (float)(Mathf.Deg2Rad * (monster_angle - 90.0));
-			((Rigidbody2D)this.gameObject.GetComponent(typeof(Rigidbody2D))).velocity = new Vector2(game_class.monster_speed * Mathf.Cos(num), game_class.monster_speed * Mathf.Sin(num));
+			Quaternion radar_rotation = ((Transform)GameObject.Find("radar_pad").GetComponent(typeof(Transform))).transform.rotation;
+			Vector3 radar_vector = radar_rotation.eulerAngles;
+			radar_vector.z = monster_angle;
+			radar_rotation.eulerAngles = radar_vector;
+			((Transform)GameObject.Find("radar_pad").GetComponent(typeof(Transform))).transform.rotation = radar_rotation;
+			angle = (float)(Mathf.Deg2Rad * (monster_angle - 90.0));
+			((Rigidbody2D)this.gameObject.GetComponent(typeof(Rigidbody2D))).velocity = new Vector2(game_class.monster_speed * Mathf.Cos(angle), game_class.monster_speed * Mathf.Sin(angle));
 		}
 		else
 		{

@@ -42,17 +42,13 @@ public class game_monster_shoot : MonoBehaviour
 		screen_resolution_y = Screen.height;
 		((SpriteRenderer)this.gameObject.GetComponent(typeof(SpriteRenderer))).sprite = Sprite.Create((Texture2D)Resources.Load(RuntimeServices.op_Addition("monster_shoot_", game_class.monster_type)), new Rect(0, 0, 100, 100), new Vector2(0.5f, 0.5f));
 		shoot_angle();
-		float num;
-		float num2 = monster_angle;
 		Quaternion rotation = ((Transform)this.gameObject.GetComponent(typeof(Transform))).transform.rotation;
 		Vector3 vector = rotation.eulerAngles;
-		float num3;
-		vector.z = num3 = num2;
-		Vector3 eulerAngles;
-		rotation.eulerAngles = eulerAngles = vector;
+		vector.z = monster_angle;
+		rotation.eulerAngles = vector;
 		((Transform)this.gameObject.GetComponent(typeof(Transform))).transform.rotation = rotation;
-		num = (float)(Mathf.Deg2Rad * (monster_angle - 90.0));
-		((Rigidbody2D)this.gameObject.GetComponent(typeof(Rigidbody2D))).velocity = new Vector2(game_class.monster_shoot_speed * Mathf.Cos(num), game_class.monster_shoot_speed * Mathf.Sin(num));
+		float angle = (float)(Mathf.Deg2Rad * (monster_angle - 90.0));
+		((Rigidbody2D)this.gameObject.GetComponent(typeof(Rigidbody2D))).velocity = new Vector2(game_class.monster_shoot_speed * Mathf.Cos(angle), game_class.monster_shoot_speed * Mathf.Sin(angle));
 	}
 
 	public void OnCollisionEnter2D(Collision2D coll)
@@ -94,28 +90,27 @@ public class game_monster_shoot : MonoBehaviour
 		fighter_pos_y = ((Transform)GameObject.Find("fighter").GetComponent(typeof(Transform))).transform.position.y;
 		if (Mathf.Abs(fighter_pos_x - monster_pos_x) > 2 || Mathf.Abs(fighter_pos_y - monster_pos_y) > 2)
 		{
-			float num = 0;
-			num = Mathf.Rad2Deg * Mathf.Atan((fighter_pos_y - monster_pos_y) / (fighter_pos_x - monster_pos_x));
+			float angle = Mathf.Rad2Deg * Mathf.Atan((fighter_pos_y - monster_pos_y) / (fighter_pos_x - monster_pos_x));
 			if (fighter_pos_x > monster_pos_x)
 			{
 				if (fighter_pos_y >= monster_pos_y)
 				{
-					monster_angle = 90 + num;
+					monster_angle = 90 + angle;
 				}
 				else
 				{
-					monster_angle = 90 + num;
+					monster_angle = 90 + angle;
 				}
 			}
 			if (fighter_pos_x <= monster_pos_x)
 			{
 				if (fighter_pos_y >= monster_pos_y)
 				{
-					monster_angle = -90 + num;
+					monster_angle = -90 + angle;
 				}
 				else
 				{
-					monster_angle = -90 + num;
+					monster_angle = -90 + angle;
 				}
 			}
 			if (fighter_pos_x == 0 && fighter_pos_y == 0)
