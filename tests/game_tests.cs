@@ -7,7 +7,7 @@ using Xunit;
 // The scripts share static state: one test at a time.
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-// One test a job of the game, through the example's levels and the commands that drive them.
+// The game played through the example's levels and the commands that drive them, one test a feature.
 public class game_tests
 {
 	static void run (params string[] lines)
